@@ -10,10 +10,10 @@ namespace DRABEVO
         }
         /// <summary>
         /// Sets the value attribute of each baseSettings entry whose key equals strKey and writes
-        /// the file back. Errors are only written to the console and are not reported to the
-        /// caller.
+        /// the file back. Returns false, with the error written to the console, when the file
+        /// cannot be read or written or an entry lacks its key or value attribute.
         /// </summary>
-        public void EditXML(string strKey, string strValue)
+        public bool EditXML(string strKey, string strValue)
         {
             try
             {
@@ -46,11 +46,13 @@ namespace DRABEVO
                 // The save happens only after the whole loop succeeds, so a failure partway leaves
                 // the file on disk untouched.
                 xmlDoc.Save(AppDomain.CurrentDomain.BaseDirectory + "\\VMCSettings.xml");
+                return true;
             }
             catch (Exception e)
             {
                 //显示错误信息
                 Console.WriteLine(e.Message.ToString());
+                return false;
             }
         }
         /// <summary>

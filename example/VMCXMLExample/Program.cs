@@ -16,7 +16,11 @@ namespace DRABEVO
                     Console.WriteLine("Unknown country code: " + args[0]);
                     return;
                 }
-                vmcXml.EditXML("CountryCode", args[0]);
+                if (!vmcXml.EditXML("CountryCode", args[0]))
+                {
+                    Console.WriteLine("Could not save VMCSettings.xml");
+                    return;
+                }
             }
 
             string strCode = vmcXml.GetCountryCode();
