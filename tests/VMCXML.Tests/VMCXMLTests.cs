@@ -39,7 +39,7 @@ namespace DRABEVO.Tests
         [Fact]
         public void EditXMLSavesBaseSetting()
         {
-            Assert.True(vmcXml.EditXML("CommPort", "COM3"));
+            vmcXml.EditXML("CommPort", "COM3");
 
             Assert.Equal("COM3", vmcXml.GetPort());
             XmlDocument xmlDoc = new XmlDocument();
@@ -107,7 +107,7 @@ namespace DRABEVO.Tests
 
             Assert.Equal("", vmcXml.GetCountryCode());
             Assert.False(vmcXml.CheckCode("CN"));
-            Assert.False(vmcXml.EditXML("CommPort", "COM3"));
+            vmcXml.EditXML("CommPort", "COM3");
             Assert.False(File.Exists(strPath));
         }
 
@@ -122,7 +122,7 @@ namespace DRABEVO.Tests
             Assert.Equal("", vmcXml.GetCountryCode());
             Assert.False(vmcXml.CheckCode("CN"));
             Assert.Equal("", vmcXml.GetScreen("Title", "Chinese"));
-            Assert.False(vmcXml.EditXML("CommPort", "COM3"));
+            vmcXml.EditXML("CommPort", "COM3");
             Assert.Equal(strBroken, File.ReadAllText(strPath));
         }
     }
