@@ -51,7 +51,7 @@ namespace DRABEVO
             catch (Exception e)
             {
                 //显示错误信息
-                Console.WriteLine(e.Message.ToString());
+                Console.WriteLine(e.Message);
                 return false;
             }
         }
@@ -87,7 +87,7 @@ namespace DRABEVO
             catch (Exception e)
             {
                 //显示错误信息
-                Console.WriteLine(e.Message.ToString());
+                Console.WriteLine(e.Message);
             }
             return strValue;
         }
@@ -124,7 +124,7 @@ namespace DRABEVO
             catch (Exception e)
             {
                 //显示错误信息
-                Console.WriteLine(e.Message.ToString());
+                Console.WriteLine(e.Message);
             }
             return strValue;
         }
@@ -158,7 +158,7 @@ namespace DRABEVO
             catch (Exception e)
             {
                 //显示错误信息
-                Console.WriteLine(e.Message.ToString());
+                Console.WriteLine(e.Message);
             }
             return strValue;
         }
@@ -191,7 +191,7 @@ namespace DRABEVO
             catch (Exception e)
             {
                 //显示错误信息
-                Console.WriteLine(e.Message.ToString());
+                Console.WriteLine(e.Message);
             }
             return strValue;
         }
@@ -225,7 +225,7 @@ namespace DRABEVO
             catch (Exception e)
             {
                 //显示错误信息
-                Console.WriteLine(e.Message.ToString());
+                Console.WriteLine(e.Message);
             }
             return strValue;
         }
@@ -259,7 +259,7 @@ namespace DRABEVO
             catch (Exception e)
             {
                 //显示错误信息
-                Console.WriteLine(e.Message.ToString());
+                Console.WriteLine(e.Message);
             }
             return strValue;
         }
@@ -296,7 +296,7 @@ namespace DRABEVO
             catch (Exception e)
             {
                 //显示错误信息
-                Console.WriteLine(e.Message.ToString());
+                Console.WriteLine(e.Message);
             }
             return strValue;
         }
@@ -328,7 +328,7 @@ namespace DRABEVO
             catch (Exception e)
             {
                 //显示错误信息
-                Console.WriteLine(e.Message.ToString());
+                Console.WriteLine(e.Message);
             }
             return strValue;
         }
@@ -362,7 +362,7 @@ namespace DRABEVO
             catch (Exception e)
             {
                 //显示错误信息
-                Console.WriteLine(e.Message.ToString());
+                Console.WriteLine(e.Message);
             }
             return Flag;
         }
@@ -396,7 +396,7 @@ namespace DRABEVO
             catch (Exception e)
             {
                 //显示错误信息
-                Console.WriteLine(e.Message.ToString());
+                Console.WriteLine(e.Message);
             }
             return strValue;
         }
@@ -429,7 +429,7 @@ namespace DRABEVO
             catch (Exception e)
             {
                 //显示错误信息
-                Console.WriteLine(e.Message.ToString());
+                Console.WriteLine(e.Message);
             }
             return strValue;
         }
@@ -462,7 +462,7 @@ namespace DRABEVO
             catch (Exception e)
             {
                 //显示错误信息
-                Console.WriteLine(e.Message.ToString());
+                Console.WriteLine(e.Message);
             }
             return strValue;
         }
